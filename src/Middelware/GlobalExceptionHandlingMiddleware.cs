@@ -1,0 +1,103 @@
+using Microsoft.Extensions.Logging;
+using Microsoft.AspNetCore.Http;
+using System;
+using System.Text.Json;
+using System.Diagnostics;
+using System.Threading.Tasks;
+using Grpc.Core;
+using System.Text;
+using Valvidor.Errores;
+
+namespace Valvidor.Excepciones.Middelware;
+
+public class GlobalExceptionHandlingMiddleware
+{
+    private readonly RequestDelegate _next;
+    private readonly ILogger<GlobalExceptionHandlingMiddleware> _logger;
+
+    public GlobalExceptionHandlingMiddleware(
+       RequestDelegate next,
+       ILogger<GlobalExceptionHandlingMiddleware> logger)
+    {
+        _next = next;
+        _logger = logger;
+    }
+    public async Task InvokeAsync(HttpContext context)
+    {
+        // Without an ambient activity a new one is started, so a trace id always exists for the
+        // log, the trace event and the headers.
+        var activity = Activity.Current ?? new Activity("GlobalExceptionActivity").Start();
+
+        // RpcException is caught before Exception so remote errors go through their own handler.
+        try
+        {
+            await _next(context);
+            
+        }
+        catch (RpcException rpcEx)
+        {
+            await HandleRpcExceptionAsync(context, rpcEx, activity);
+        }
+        catch (Exception ex)
+        {
+            await HandleExceptionAsync(context, ex, activity);
+        }
+    }
+
+    private Task HandleExceptionAsync(HttpContext context, Exception ex, Activity activity)
+    {
+        
+        var traceId = activity.TraceId.ToString();
+
+        _logger.LogError(ex, "Excepcion no Manejada. TraceId={TraceId}", traceId);
+
+        activity?.AddEvent(new ActivityEvent("UnhandledException", tags: new ActivityTagsCollection
+        {
+            { "exception.type", ex.GetType().Name },
+            { "exception.message", ex.Message },
+            { "exception.stacktrace", ex.StackTrace ?? "" }
+        }));
+
+        var pathError = context.Request.Path;
+
+        var respuesta = UtilidadErrores.ObtenerError(ex, traceId, pathError);             
+        context.Response.Headers["X-Error-Code"] = respuesta["codigoError"].ToString();
+        // The fallback uses the W3C traceparent layout: version 00, the trace id, an all-zero
+        // parent id and flags 01.
+        context.Response.Headers["Traceparent"] = Activity.Current?.Id ?? $"00-{traceId}-0000000000000000-01";
+        var jsonRespuesta = JsonSerializer.Serialize(respuesta);
+        // The status comes from the "estado" entry, and 500 is used when its text is null.
+        context.Response.StatusCode = int.Parse(respuesta["estado"].ToString() ?? "500");
+        context.Response.ContentType = "application/json";
+        return context.Response.WriteAsync(jsonRespuesta);       
+
+    }
+
+    private Task HandleRpcExceptionAsync(HttpContext context, RpcException rpcEx, Activity activity)
+    {
+         // gRPC metadata keys ending in "-bin" carry binary values, so this one is read as bytes.
+         var byteDatrs = rpcEx.Trailers.GetValueBytes("error-details-bin");
+
+        var detalleError = byteDatrs != null ? Encoding.UTF8.GetString(byteDatrs) : null;
+
+        if (!string.IsNullOrEmpty(detalleError))
+        {
+            try
+            {
+                var detail = JsonSerializer.Deserialize<DetalleError>(detalleError);
+
+                // The RpcException is passed as the inner exception, so the remote error stays
+                // attached to what gets logged.
+                return HandleExceptionAsync(context, new ValvidorExcepcionBase(detail!.Titulo, detail.CodigoError, detail.MensajeUsuario, detail.MensajeTecnico, rpcEx), activity);
+            }
+            catch (JsonException)
+            {
+                _logger.LogWarning("Failed to parse gRPC error details.");
+
+            }
+        }
+        // When the trailer is missing, empty or not valid JSON, nothing is written to the response
+        // here.
+        return Task.CompletedTask;
+    }
+}

@@ -61,13 +61,13 @@ public class GlobalExceptionHandlingMiddleware
         var pathError = context.Request.Path;
 
         var respuesta = UtilidadErrores.ObtenerError(ex, traceId, pathError);             
-        context.Response.Headers["X-Error-Code"] = respuesta["codigoError"].ToString();
+        context.Response.Headers["X-Error-Code"] = respuesta.CodigoError;
         // The fallback uses the W3C traceparent layout: version 00, the trace id, an all-zero
         // parent id and flags 01.
         context.Response.Headers["Traceparent"] = Activity.Current?.Id ?? $"00-{traceId}-0000000000000000-01";
         var jsonRespuesta = JsonSerializer.Serialize(respuesta);
-        // The status comes from the "estado" entry, and 500 is used when its text is null.
-        context.Response.StatusCode = int.Parse(respuesta["estado"].ToString() ?? "500");
+        // The status comes from the gRPC status of the details, as in the newer middleware.
+        context.Response.StatusCode = (int)GrpcToHttpStatusCodeMapper.Map(respuesta.CodigoEstadoGrpc);
         context.Response.ContentType = "application/json";
         return context.Response.WriteAsync(jsonRespuesta);       
 
@@ -88,7 +88,7 @@ public class GlobalExceptionHandlingMiddleware
 
                 // The RpcException is passed as the inner exception, so the remote error stays
                 // attached to what gets logged.
-                return HandleExceptionAsync(context, new ValvidorExcepcionBase(detail!.Titulo, detail.CodigoError, detail.MensajeUsuario, detail.MensajeTecnico, rpcEx), activity);
+                return HandleExceptionAsync(context, new ValvidorExcepcionBase(detail!.Titulo, detail.CodigoError, detail.MensajeUsuario, detail.MensajeTecnico, rpcEx.StatusCode, rpcEx), activity);
             }
             catch (JsonException)
             {

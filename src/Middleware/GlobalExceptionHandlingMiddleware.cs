@@ -9,8 +9,7 @@ using Valvidor.Errores;
 namespace Valvidor.Excepciones.Middleware;
 
 /// <summary>
-/// An RpcException is turned into a response and not rethrown. Any other exception gets a response
-/// written and is then rethrown.
+/// An RpcException or any other exception is turned into a response and not rethrown.
 /// </summary>
 public class GlobalExceptionHandlingMiddleware
 {
@@ -42,7 +41,6 @@ public class GlobalExceptionHandlingMiddleware
     catch (Exception ex)
     {
       await HandleExceptionAsync(context, ex, activity);
-      throw;
     }
 
   }

@@ -1,4 +1,5 @@
 using System.Net;
+using System.Text;
 using System.Text.Json;
 using Ejemplo;
 using Ejemplo.Controllers;
@@ -44,6 +45,9 @@ public class ManejoDeExcepcionesTests
     var builder = WebApplication.CreateBuilder();
     builder.WebHost.UseTestServer();
     await using var app = builder.Build();
+    // El cuerpo va a un flujo lento, como en una red real: una escritura sin await no llega a él.
+    var cuerpo = new CuerpoLento();
+    app.Use(async (contexto, siguiente) => { contexto.Response.Body = cuerpo; await siguiente(); });
     if (middlewareAnterior)
     {
       app.UseMiddleware<Valvidor.Excepciones.Middelware.GlobalExceptionHandlingMiddleware>();
@@ -55,7 +59,16 @@ public class ManejoDeExcepcionesTests
     app.Run(_ => throw ex);
     await app.StartAsync();
     var respuesta = await app.GetTestClient().GetAsync("/ruta");
-    return (respuesta, await respuesta.Content.ReadAsStringAsync());
+    return (respuesta, Encoding.UTF8.GetString(cuerpo.ToArray()));
+  }
+
+  private sealed class CuerpoLento : MemoryStream
+  {
+    public override async ValueTask WriteAsync(ReadOnlyMemory<byte> buffer, CancellationToken cancellationToken = default)
+    {
+      await Task.Delay(100, cancellationToken);
+      await base.WriteAsync(buffer, cancellationToken);
+    }
   }
 
   [Theory]
@@ -93,12 +106,24 @@ public class ManejoDeExcepcionesTests
     Assert.DoesNotContain("detalle interno", cuerpo);
   }
 
-  [Fact]
-  public async Task Middleware_RpcSinTrailer_RespondeGenerico()
+  // Con los detalles en el trailer, sin trailer y con uno que no es JSON; sin trailer también en el
+  // middleware anterior.
+  public static TheoryData<RpcException, string, bool> ExcepcionesRpc => new()
   {
-    var (respuesta, _) = await Lanzar(new RpcException(new Status(StatusCode.NotFound, "remoto")));
+    { UtilidadErrores.CrearExcepcionRpc("t", "VAL-1104", "u", "tec", "traza", StatusCode.InvalidArgument, new Exception()), "VAL-1104", false },
+    { new RpcException(new Status(StatusCode.NotFound, "remoto")), UtilidadErrores.CodigoErrorPorDefecto, false },
+    { new RpcException(new Status(StatusCode.NotFound, "remoto"), new Metadata { { "error-details-bin", "{no json"u8.ToArray() } }), UtilidadErrores.CodigoErrorPorDefecto, false },
+    { new RpcException(new Status(StatusCode.NotFound, "remoto")), UtilidadErrores.CodigoErrorPorDefecto, true },
+  };
 
-    Assert.Equal(UtilidadErrores.CodigoErrorPorDefecto, respuesta.Headers.GetValues("X-Error-Code").Single());
+  [Theory]
+  [MemberData(nameof(ExcepcionesRpc))]
+  public async Task Middleware_Rpc_RespondeElDetalleDelTrailerOGenerico(RpcException ex, string codigoError, bool middlewareAnterior)
+  {
+    var (respuesta, cuerpo) = await Lanzar(ex, middlewareAnterior);
+
+    Assert.Equal(codigoError, respuesta.Headers.GetValues("X-Error-Code").Single());
+    Assert.Contains(DiccionarioErrores.ObtenerError(codigoError).mensajeUsuario, cuerpo);
   }
 
   [Fact]

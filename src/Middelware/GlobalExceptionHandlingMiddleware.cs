@@ -25,7 +25,8 @@ public class GlobalExceptionHandlingMiddleware
     public async Task InvokeAsync(HttpContext context)
     {
         // Without an ambient activity a new one is started, so a trace id always exists for the
-        // log, the trace event and the headers.
+        // log, the trace event and the headers; that one is stopped when the request ends.
+        var activityIniciada = Activity.Current == null;
         var activity = Activity.Current ?? new Activity("GlobalExceptionActivity").Start();
 
         // RpcException is caught before Exception so remote errors go through their own handler.
@@ -41,6 +42,13 @@ public class GlobalExceptionHandlingMiddleware
         catch (Exception ex)
         {
             await HandleExceptionAsync(context, ex, activity);
+        }
+        finally
+        {
+            if (activityIniciada)
+            {
+                activity.Stop();
+            }
         }
     }
 
@@ -96,8 +104,8 @@ public class GlobalExceptionHandlingMiddleware
 
             }
         }
-        // When the trailer is missing, empty or not valid JSON, nothing is written to the response
-        // here.
-        return Task.CompletedTask;
+        // When the trailer is missing, empty or not valid JSON, the RpcException itself is answered
+        // and logged, as GEN-0000.
+        return HandleExceptionAsync(context, rpcEx, activity);
     }
 }

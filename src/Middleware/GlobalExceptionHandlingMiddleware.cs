@@ -25,7 +25,8 @@ public class GlobalExceptionHandlingMiddleware
   public async Task InvokeAsync(HttpContext context)
   {
     // Without an ambient activity, a new one is started so that a trace id exists for the header,
-    // the logs and the event.
+    // the logs and the event; that one is stopped when the request ends.
+    var activityIniciada = Activity.Current == null;
     var activity = Activity.Current ?? new Activity("GlobalExceptionActivity").Start();
 
     try
@@ -41,6 +42,13 @@ public class GlobalExceptionHandlingMiddleware
     catch (Exception ex)
     {
       await HandleExceptionAsync(context, ex, activity);
+    }
+    finally
+    {
+      if (activityIniciada)
+      {
+        activity.Stop();
+      }
     }
 
   }
@@ -89,7 +97,7 @@ public class GlobalExceptionHandlingMiddleware
   }
 
 
-  private Task HandleRpcExceptionAsync(HttpContext context, RpcException rpcEx, Activity activity)
+  private async Task HandleRpcExceptionAsync(HttpContext context, RpcException rpcEx, Activity activity)
   {
     string serializedDetails;
     // GetValueBytes gives null when the trailer is absent.
@@ -105,23 +113,23 @@ public class GlobalExceptionHandlingMiddleware
         // JsonException catch below does not handle.
         ArgumentNullException.ThrowIfNull(grpcDetails, nameof(grpcDetails));
 
-        HandleExceptionAsync(context, new ValvidorExcepcionBase(grpcDetails.Titulo, grpcDetails.CodigoError, grpcDetails.MensajeUsuario, grpcDetails.MensajeTecnico, rpcEx.StatusCode, rpcEx), activity);
+        await HandleExceptionAsync(context, new ValvidorExcepcionBase(grpcDetails.Titulo, grpcDetails.CodigoError, grpcDetails.MensajeUsuario, grpcDetails.MensajeTecnico, rpcEx.StatusCode, rpcEx), activity);
 
       }
       catch (JsonException)
       {
-        // On malformed JSON only this warning is logged; no error body is written here.
+        // On malformed JSON this warning is logged and the RpcException itself is answered, as
+        // GEN-0000.
         _logger.LogWarning("Failed to parse gRPC error details.");
+        await HandleExceptionAsync(context, rpcEx, activity);
       }
     }
     else
     {
       // Without details, the RPC message serves as both title and user message. The code falls
       // back to GEN-0000, and the original gRPC status is kept.
-      HandleExceptionAsync(context, new ValvidorExcepcionBase(rpcEx.Message, UtilidadErrores.CodigoErrorPorDefecto, rpcEx.Message, rpcEx.StackTrace, rpcEx.StatusCode, rpcEx), activity);
+      await HandleExceptionAsync(context, new ValvidorExcepcionBase(rpcEx.Message, UtilidadErrores.CodigoErrorPorDefecto, rpcEx.Message, rpcEx.StackTrace, rpcEx.StatusCode, rpcEx), activity);
     }
-
-    return Task.CompletedTask;
   }
 
 }

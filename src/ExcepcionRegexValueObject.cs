@@ -6,7 +6,7 @@ public class ExcepcionRegexValueObject : ExcepcionNegocio
   /// <summary>
   /// The enum member is the only input; DiccionarioErrores supplies every field.
   /// </summary>
-  public ExcepcionRegexValueObject(ExcepcionRegexValueObjecEnum enrolamientoContextExceptionEnum) : base(DiccionarioErrores.ObtenerError(enrolamientoContextExceptionEnum))
+  public ExcepcionRegexValueObject(ExcepcionRegexValueObjecEnum codigoError) : base(DiccionarioErrores.ObtenerError(codigoError))
   {
   }
 }

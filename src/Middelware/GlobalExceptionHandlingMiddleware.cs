@@ -84,9 +84,9 @@ public class GlobalExceptionHandlingMiddleware
     private Task HandleRpcExceptionAsync(HttpContext context, RpcException rpcEx, Activity activity)
     {
          // gRPC metadata keys ending in "-bin" carry binary values, so this one is read as bytes.
-         var byteDatrs = rpcEx.Trailers.GetValueBytes("error-details-bin");
+         var bytesDetalle = rpcEx.Trailers.GetValueBytes("error-details-bin");
 
-        var detalleError = byteDatrs != null ? Encoding.UTF8.GetString(byteDatrs) : null;
+        var detalleError = bytesDetalle != null ? Encoding.UTF8.GetString(bytesDetalle) : null;
 
         if (!string.IsNullOrEmpty(detalleError))
         {

@@ -78,7 +78,7 @@ public class GlobalExceptionHandlingMiddleware
       _logger.LogError(ex, "Excepcion no Manejada. TraceId={TraceId}", traceId);
     }
 
-    var ValidEvent = (isControlledFlow ? "HandledException" : "UnhandledException");
+    var eventName = isControlledFlow ? "HandledException" : "UnhandledException";
     var exceptionEvent = new ActivityTagsCollection
 {
     { "exception.type", ex.GetType().Name },
@@ -86,7 +86,7 @@ public class GlobalExceptionHandlingMiddleware
     { "exception.stacktrace", ex.StackTrace ?? "" }
 };
 
-    activity.AddEvent(new ActivityEvent(ValidEvent, tags: exceptionEvent));
+    activity.AddEvent(new ActivityEvent(eventName, tags: exceptionEvent));
 
     // The body is serialized with camelCase property names.
     var jsonResult = JsonSerializer.Serialize(DetalleErrorToArdalisResultMapper.Map(error), new JsonSerializerOptions

@@ -76,7 +76,7 @@ public static class UtilidadErrores
 
   public static DetalleErrorDTO ObtenerError(Exception ex, string traceId, string instance)
   {
-    var detalle = UtilidadErrores.ObtenerDetalleExcepcion(ex);
+    var detalle = ObtenerDetalleExcepcion(ex);
     detalle.TraceId = traceId;
     detalle.Instance = instance;
     return detalle;
@@ -98,7 +98,7 @@ public static class UtilidadErrores
     // details.
     var innerExceptionMessage = ex is ValvidorExcepcionBase ? ex.InnerException?.Message ?? "" : "";
 
-    var grpcDetails = new Valvidor.Errores.DetalleError
+    var grpcDetails = new DetalleError
     {
       Titulo = titulo,
       CodigoError = codigoError,
@@ -119,7 +119,7 @@ public static class UtilidadErrores
     // The status detail holds the code, trace id, technical detail and inner message on separate
     // lines.
     return new RpcException(
-        new Grpc.Core.Status(codigoEstadoGrpc, $"CodigoError{codigoError}\nTraceId={traceId}\n{detalleTecnico}\n{innerExceptionMessage}"),
+        new Status(codigoEstadoGrpc, $"CodigoError{codigoError}\nTraceId={traceId}\n{detalleTecnico}\n{innerExceptionMessage}"),
         trailers
     );
   }

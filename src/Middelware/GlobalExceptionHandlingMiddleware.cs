@@ -59,16 +59,14 @@ public class GlobalExceptionHandlingMiddleware
 
         _logger.LogError(ex, "Excepcion no Manejada. TraceId={TraceId}", traceId);
 
-        activity?.AddEvent(new ActivityEvent("UnhandledException", tags: new ActivityTagsCollection
+        activity.AddEvent(new ActivityEvent("UnhandledException", tags: new ActivityTagsCollection
         {
             { "exception.type", ex.GetType().Name },
             { "exception.message", ex.Message },
             { "exception.stacktrace", ex.StackTrace ?? "" }
         }));
 
-        var pathError = context.Request.Path;
-
-        var respuesta = UtilidadErrores.ObtenerError(ex, traceId, pathError);             
+        var respuesta = UtilidadErrores.ObtenerError(ex, traceId, context.Request.Path);             
         context.Response.Headers["X-Error-Code"] = respuesta.CodigoError;
         // The fallback uses the W3C traceparent layout: version 00, the trace id, an all-zero
         // parent id and flags 01.

@@ -55,7 +55,7 @@ public class GlobalExceptionHandlingMiddleware
 
   private Task HandleExceptionAsync(HttpContext context, Exception ex, Activity activity)
   {
-    string traceId = activity.TraceId.ToString() ?? "";
+    string traceId = activity.TraceId.ToString();
     DetalleErrorDTO error = UtilidadErrores.ObtenerError(ex, traceId, context.Request.Path);
     context.Response.Headers["X-Error-Code"] = error.CodigoError;
     // Without a current activity, a W3C traceparent is built with a zero parent id and the sampled
@@ -67,7 +67,7 @@ public class GlobalExceptionHandlingMiddleware
 
     // Only Internal and Unknown count as uncontrolled. Non-Valvidor exceptions map to Unknown, so
     // they are always logged as errors with the exception.
-    bool isControlledFlow = error.CodigoEstadoGrpc == StatusCode.Internal || error.CodigoEstadoGrpc == StatusCode.Unknown ? false : true;
+    bool isControlledFlow = error.CodigoEstadoGrpc != StatusCode.Internal && error.CodigoEstadoGrpc != StatusCode.Unknown;
 
     if (isControlledFlow)
     {
@@ -99,16 +99,15 @@ public class GlobalExceptionHandlingMiddleware
 
   private async Task HandleRpcExceptionAsync(HttpContext context, RpcException rpcEx, Activity activity)
   {
-    string serializedDetails;
     // GetValueBytes gives null when the trailer is absent.
     var trailers = rpcEx.Trailers.GetValueBytes("error-details-bin");
-    serializedDetails = trailers != null ? Encoding.UTF8.GetString(trailers) : null;
+    string? serializedDetails = trailers != null ? Encoding.UTF8.GetString(trailers) : null;
 
     if (!string.IsNullOrEmpty(serializedDetails))
     {
       try
       {
-        var grpcDetails = JsonSerializer.Deserialize<Valvidor.Errores.DetalleError>(serializedDetails);
+        var grpcDetails = JsonSerializer.Deserialize<DetalleError>(serializedDetails);
         // A JSON literal null deserializes to null and throws ArgumentNullException, which the
         // JsonException catch below does not handle.
         ArgumentNullException.ThrowIfNull(grpcDetails, nameof(grpcDetails));
